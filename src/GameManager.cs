@@ -43,4 +43,5 @@ public enum Resolutions
 {
     r_Other,
     r_4x3,
+    r_16x9,
 }

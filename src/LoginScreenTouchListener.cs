@@ -260,7 +260,7 @@ public class LoginScreenTouchListener : MonoBehaviour {
 		if (!string.IsNullOrEmpty(keyboard.text)){
 			string nick = keyboard.text;	
 			
-			nick = Regex.Replace(nick, "[^A-Za-z\\d\\.\\_\\s]", string.Empty);
+			nick = Regex.Replace(nick, "[^A-Za-z\\d\\._\\s]", string.Empty);
 			
 			// When nothing survives the filter, the nickname is cleared and the prompt comes back.
 			if (string.IsNullOrEmpty(nick)){

@@ -81,8 +81,8 @@ public class MusicPlayer : MonoBehaviour {
 					ads.volume = ads.volume + 0.1f;
 				}
 				else break;
-				ads.volume = 1;
 			}
+			ads.volume = 1;
 		}
 	}
 	
@@ -108,8 +108,8 @@ public class MusicPlayer : MonoBehaviour {
 					ads.volume = ads.volume + 0.1f;
 				}
 				else break;
-				ads.volume = 1;
 			}
+			ads.volume = 1;
 		}
 	}
 	
