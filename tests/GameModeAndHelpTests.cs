@@ -38,6 +38,9 @@ public class GameModeAndHelpTests {
 		Global.CenterLevelPlateIndex = 2;
 		GameModesWindowTouchLestener listener = GameModeScreen();
 		Assert.Equal(1f, cam.orthographicSize);
+		// A finger still on the screen is not a tap.
+		Scene.Tap(cam, "GoHard", TouchPhase.Began);
+		Assert.Equal("GameMode", Application.loadedLevelName);
 		Scene.Tap(cam, "GoHard");
 		Assert.Equal("Levels", Application.loadedLevelName);
 		Assert.Equal(GameMode.Hard, Global.gType);

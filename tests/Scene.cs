@@ -83,19 +83,20 @@ static class Scene {
 	}
 
 	/// <summary>
-	/// One finger lifted over the object where cam shows it, and the frame that reads it.
+	/// One finger lifted (or in another phase) over the object where cam shows it, and the frame
+	/// that reads it.
 	/// </summary>
-	public static void Tap(Camera cam, GameObject target) {
+	public static void Tap(Camera cam, GameObject target, TouchPhase phase = TouchPhase.Ended) {
 		float ppu = Screen.height / (2f * cam.orthographicSize);
 		Vector3 d = target.transform.position - cam.transform.position;
 		Touch touch = new Touch();
 		touch.position = new Vector2(d.x * ppu + Screen.width / 2f, d.z * ppu + Screen.height / 2f);
-		touch.phase = TouchPhase.Ended;
+		touch.phase = phase;
 		Input.touches = new Touch[] { touch };
 		Engine.Frame();
 	}
 
-	public static void Tap(Camera cam, string name) {
-		Tap(cam, GameObject.Find(name));
+	public static void Tap(Camera cam, string name, TouchPhase phase = TouchPhase.Ended) {
+		Tap(cam, GameObject.Find(name), phase);
 	}
 }
