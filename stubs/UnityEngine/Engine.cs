@@ -28,10 +28,12 @@ namespace UnityEngine {
 			added.Clear();
 			foreach (MonoBehaviour mb in fresh) Send(mb, "Awake");
 			foreach (MonoBehaviour mb in fresh) Send(mb, "Start");
-			foreach (MonoBehaviour mb in Behaviours()) {
+			// Coroutines started during Update wait for the next frame, so one list serves both.
+			List<MonoBehaviour> behaviours = Behaviours();
+			foreach (MonoBehaviour mb in behaviours) {
 				if (mb.gameObject.activeInHierarchy) Send(mb, "Update");
 			}
-			foreach (MonoBehaviour mb in Behaviours()) mb.Resume();
+			foreach (MonoBehaviour mb in behaviours) mb.Resume();
 			Input.touches = new Touch[0];
 			if (levelToLoad != null) {
 				objects.RemoveAll(go => !go.Root().kept);
