@@ -113,12 +113,11 @@ public class GameMenuItem : MonoBehaviour
 
 
 	/// <summary>
-	/// Recomputes size from the sprite scale only, leaving out the transform scale used in Start;
-	/// height uses scale.x, which matches only while scaling is uniform.
+	/// Recomputes size from the new sprite scale and the transform scale, as Start does.
 	/// </summary>
 	private void ControlIOSMenuesScales(float coef) {
 		this.sprite.scale=new Vector2(this.sprite.scale.x*coef,this.sprite.scale.y*coef);
-		this.widthOe = this.sprite.width*this.sprite.scale.x;
-		this.heightOe=this.sprite.height*this.sprite.scale.x;
+		this.widthOe = this.sprite.width*this.sprite.scale.x*gameObject.transform.localScale.x;
+		this.heightOe=this.sprite.height*this.sprite.scale.y*gameObject.transform.localScale.y;
 	}
 } 

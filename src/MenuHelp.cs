@@ -111,9 +111,8 @@ public class MenuHelp : MonoBehaviour {
 	private void ControlIOSMenuesScales(float coef){
 		sprite.scale = new Vector2(sprite.scale.x * coef, sprite.scale.y * coef);
 		
-		widthOe = (sprite.width * sprite.scale.x);
-		// Height uses scale.x, so it is only right while the scale is uniform.
-		heightOe = (sprite.height * sprite.scale.x);
+		widthOe = (sprite.width * sprite.scale.x * this.gameObject.transform.localScale.x);
+		heightOe = (sprite.height * sprite.scale.y * this.gameObject.transform.localScale.y);
 	}
 	
 	IEnumerator ShowSlowlyC(){

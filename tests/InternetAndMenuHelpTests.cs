@@ -55,5 +55,15 @@ public class InternetAndMenuHelpTests {
 		help.SetPosition();
 		float halfScreen = Screen.width / (Screen.height / 2f) / 2f;
 		Assert.Equal(-halfScreen + 0.1f, go.transform.localPosition.x - 0.2f, 4);
+
+		// On a 4:3 screen the hint shrinks by IPadMenuItemsScaleCoef_4x3 and keeps its own scale.
+		Global.DeviceResolution = Resolutions.r_4x3;
+		GameObject big = Scene.Make("BigMenuHelp", cam.gameObject);
+		big.AddComponent<exSprite>().width = 0.4f;
+		big.transform.localScale = new Vector3(2f, 2f, 1f);
+		MenuHelp bigHelp = big.AddComponent<MenuHelp>();
+		Engine.Frame();
+		bigHelp.SetPosition();
+		Assert.Equal(-halfScreen + 0.4f * 0.8f * 2f / 2f, big.transform.localPosition.x, 4);
 	}
 }

@@ -162,6 +162,14 @@ public class LevelsScreenTests {
 		Assert.Equal(1f - 0.15f - 0.2f, back.transform.position.z, 4);
 		Assert.Equal(halfWidth - 0.15f, sound.transform.position.x, 4);
 		Assert.Equal(-1f + 0.15f + 0.2f, sound.transform.position.z, 4);
+		// On a 4:3 screen an item shrinks by IPadMenuItemsScaleCoef_4x3 and keeps its own scales.
+		Global.DeviceResolution = Resolutions.r_4x3;
+		GameObject big = MenuItem("Big", MenuButtonPosition.RightTop, GameObject.Find("Menu"));
+		big.GetComponent<exSprite>().scale = new Vector2(1f, 2f);
+		big.transform.localScale = new Vector3(2f, 3f, 1f);
+		Engine.Frame();
+		Assert.Equal(halfWidth - 0.3f * 0.8f * 2f / 2f, big.transform.position.x, 4);
+		Assert.Equal(1f - 0.3f * 0.8f * 6f / 2f - 0.2f, big.transform.position.z, 4);
 
 		Assert.True(sound.GetComponent<GameMenuItem>().IsPressed());
 		Scene.Tap(menuCam, sound);

@@ -28,6 +28,11 @@ public class SoundTests {
 		Assert.Equal(fadeIn.OrderBy(v => v), fadeIn);
 		Assert.Equal(1f, fadeIn.Last());
 		Assert.True(mp.ads.isPlaying);
+		mp.StartCoroutine(mp.PlaySlightlyWithoutStop(next));
+		Engine.Frames(5);
+		Assert.True(mp.ads.isPlaying && mp.ads.volume > 0f && mp.ads.volume < 1f);
+		Engine.Frames(100);
+		Assert.Equal(1f, mp.ads.volume);
 
 		mp.StartCoroutine(mp.StopSlightly());
 		Engine.Frame();
