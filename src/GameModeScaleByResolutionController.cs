@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class GameModeScaleByResolutionController : MonoBehaviour {
 
-	public GameModeScaleByResolutionController()
-	{
-	}
 	private void Start () 
 	{
 		ControlElementsByResolution();

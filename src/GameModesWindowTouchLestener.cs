@@ -13,9 +13,6 @@ public class GameModesWindowTouchLestener : MonoBehaviour {
 	private Ray ray;
 	private RaycastHit hit;
 
-	public GameModesWindowTouchLestener()
-	{
-	}
 	private void Awake()
 	{
 		evntListener.OnScreenOneTouch_Ended+=OnScreenOneTouch_Ended;

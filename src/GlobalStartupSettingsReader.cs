@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class GlobalStartupSettingsReader : MonoBehaviour {
-		public GlobalStartupSettingsReader()
-		{
-		}
 		/// <summary>
 		/// Stored state must be loaded here in Awake, before Start loads the first real scene.
 		/// </summary>

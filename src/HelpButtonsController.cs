@@ -14,9 +14,6 @@ public class HelpButtonsController : MonoBehaviour {
 	
 	private Camera cam;
 	
-	public HelpButtonsController()
-	{
-	}
 	/// <summary>
 	/// Subscribes in Awake, so evntListener must be assigned in the inspector or this throws.
 	/// </summary>

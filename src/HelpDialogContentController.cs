@@ -10,9 +10,6 @@ public class HelpDialogContentController : MonoBehaviour {
 	
 	public exSpriteFont TitleText;
 	
-	public HelpDialogContentController()
-	{
-	}
 	private void Start () {
 		
 	}

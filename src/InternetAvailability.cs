@@ -7,9 +7,6 @@ using System;
 /// </summary>
 public class InternetAvailability : MonoBehaviour {
 
-	public InternetAvailability()
-	{
-	}
 	//if the internet is available, we initiate the sending of data to the server
 	public delegate void DoItIfInternetIsAvailable();
 	public event DoItIfInternetIsAvailable OnInternetAvailable;
