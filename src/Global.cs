@@ -542,7 +542,7 @@ public class Global  {
 	public static void ControlResolution() {
 		// Counts as 4:3 when width/height is within 0.01 of 1.33, e.g. 1024x768 gives 1.3333;
 		// otherwise DeviceResolution keeps its previous value.
-		if (Mathf.Abs(((float)Screen.width/(float)Screen.height) - 1.33f) < 0.01f) {
+		if (Mathf.Abs(((float)Screen.width/Screen.height) - 1.33f) < 0.01f) {
 			DeviceResolution = Resolutions.r_4x3;
 			return;
 		}

@@ -31,17 +31,17 @@ public class MenuHelp : MonoBehaviour {
 		if (this.gameObject.transform.parent == null) return;
 		
 		if (mc == null) { 
-			mc = ((exSprite)this.gameObject.GetComponent(typeof(exSprite))).camera; 
+			mc = this.gameObject.GetComponent(typeof(exSprite)).camera; 
 			if (mc == null){
-				mc = (Camera)((Transform)this.gameObject.transform.parent).GetComponent("Camera");
+				mc = (Camera)this.gameObject.transform.parent.GetComponent("Camera");
 			}
 		}
 		
 		// Pixels per world unit; screen width divided by it gives the visible width in world
 		// units.
-		float scrWidthOeScale = (float) Screen.height / (2f*mc.orthographicSize);
+		float scrWidthOeScale = Screen.height / (2f*mc.orthographicSize);
 		
-		scWidthOe = (float)Screen.width/scrWidthOeScale;
+		scWidthOe = Screen.width/scrWidthOeScale;
 		
 		heightOe = sprite.height * sprite.scale.y * this.gameObject.transform.localScale.y;
 		widthOe = sprite.width * sprite.scale.x* this.gameObject.transform.localScale.x;
