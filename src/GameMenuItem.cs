@@ -103,8 +103,7 @@ public class GameMenuItem : MonoBehaviour
 	}
 	
 	private void  ControlScaleByResolution() {
-		Resolutions dr = Global.DeviceResolution;
-		switch(dr) {
+		switch(Global.DeviceResolution) {
 			case Resolutions.r_4x3 :
 				ControlIOSMenuesScales(Global.IPadMenuItemsScaleCoef_4x3);
 				break;

@@ -12,8 +12,7 @@ public class GameModeScaleByResolutionController : MonoBehaviour {
 
 	private void ControlElementsByResolution()
 	{
-		Resolutions dr=Global.DeviceResolution;
-		switch(dr)
+		switch(Global.DeviceResolution)
 		{
 			case Resolutions.r_4x3:
 				SetParameters_4x3();

@@ -89,8 +89,7 @@ public class Global  {
 			return null;
 		}
 		for(int i=0;i<levelsInfo.Count;i++){
-			LevelShortInfo tmpLSinfo=levelsInfo[i];
-			if(tmpLSinfo.index==index){//we found the index of the level plate
+			if(levelsInfo[i].index==index){//we found the index of the level plate
 				if(i==levelsInfo.Count-1){//this is the last level plate
 					return null;
 				}
@@ -119,18 +118,15 @@ public class Global  {
 		
 		XmlNodeList sList=doc.GetElementsByTagName("simple");
 		if(sList.Count!=0){
-			XmlNode sNode = sList[0];
-			FillGlobalResultsList(sNode.ChildNodes,GameMode.Simple);
+			FillGlobalResultsList(sList[0].ChildNodes,GameMode.Simple);
 		}
 		XmlNodeList hList=doc.GetElementsByTagName("hard");
 		if(hList.Count!=0){
-			XmlNode hNode = hList[0];
-			FillGlobalResultsList(hNode.ChildNodes,GameMode.Hard);
+			FillGlobalResultsList(hList[0].ChildNodes,GameMode.Hard);
 		}
 		XmlNodeList rList=doc.GetElementsByTagName("q3D");
 		if(rList.Count!=0){
-			XmlNode rNode = rList[0];
-			FillGlobalResultsList(rNode.ChildNodes,GameMode.Quadrogon3D);
+			FillGlobalResultsList(rList[0].ChildNodes,GameMode.Quadrogon3D);
 		}
 	}
 	/// <summary>

@@ -38,9 +38,8 @@ public class LevelPlate : MonoBehaviour {
 	/// </summary>
 	public float oeWidth {
 		get { 
-			GameObject go = this.gameObject;
-			exSprite lpSprite = go.GetComponent<exSprite>();
-			return lpSprite.width * lpSprite.scale.x * go.transform.localScale.x;
+			exSprite lpSprite = this.gameObject.GetComponent<exSprite>();
+			return lpSprite.width * lpSprite.scale.x * this.gameObject.transform.localScale.x;
 		}
 	}
 				

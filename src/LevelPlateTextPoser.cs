@@ -85,9 +85,7 @@ public class LevelPlateTextPoser : MonoBehaviour {
 														   getTitleY(parentLevelPlateScale), 
 														   this.gameObject.transform.localPosition.z);
 		
-		float scXY = parentLevelPlateScale;
-		
-		font.scale = new Vector2(scXY, scXY);
+		font.scale = new Vector2(parentLevelPlateScale, parentLevelPlateScale);
 	}
 	
 	private float getTextX(float levelPlateScale){
